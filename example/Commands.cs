@@ -18,10 +18,6 @@ public static class Commands
     {
         string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
         string argument = words.Length > 1 ? words[1] : null;
-        if (words.FirstOrDefault() == "hit" || words.FirstOrDefault() == "touch")
-        {
-            Host.StartPass();
-        }
         int number = 0;
         switch (words.FirstOrDefault())
         {
@@ -46,6 +42,7 @@ public static class Commands
                 gun.Fire();
                 return string.Empty;
             case "hit":
+                Host.StartPass();
                 var bullet = Object.FindObjectOfType<BulletDestroyControls>();
                 if (bullet == null || FirstBall() == null)
                 {
@@ -98,6 +95,7 @@ public static class Commands
 
     static string Touch(string what)
     {
+        Host.StartPass();
         BorderControls borders = SingletonOneScene<BorderControls>.Instance;
         Collider2D other = what switch
         {

@@ -3,23 +3,17 @@ using UnityEngine;
 /// <summary>
 /// The active T of the scene, or, when there is none, a new GameObject with a T, kept from then on.
 /// </summary>
-public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+public class Singleton<T> : SingletonOneScene<T> where T : MonoBehaviour
 {
-    private static T instance;
-
     public static T PublicInstance
     {
         get
         {
-            if (instance == null)
+            if (Instance == null)
             {
-                instance = FindObjectOfType<T>();
-                if (instance == null)
-                {
-                    instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                }
+                new GameObject(typeof(T).Name).AddComponent<T>();
             }
-            return instance;
+            return Instance;
         }
     }
 }

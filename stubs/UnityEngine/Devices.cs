@@ -1,30 +1,21 @@
 // Stand-in for Unity's animation, particles, vibration and audio: each records what it was told
 // and says it on standard error.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        Dictionary<string, bool> bools;
         public float speed = 1f;
 
         public void SetBool(string name, bool value)
         {
-            (bools ??= new Dictionary<string, bool>())[name] = value;
             Debug.Log("Animator " + gameObject.name + ": " + name + " = " + value);
         }
-
-        public bool GetBool(string name) => bools != null && bools.TryGetValue(name, out bool value) && value;
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("ParticleSystem " + gameObject.name + ": Play");
         }
     }

@@ -167,8 +167,6 @@ namespace UnityEngine
             }
         }
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => active && !loading && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)

@@ -15,14 +15,13 @@ namespace UnityEngine
         public float angularVelocity;
         public RigidbodyType2D bodyType;
         public float gravityScale = 1f;
-        public float mass = 1f;
 
         /// <summary>
-        /// The force acts over one physics step of 0.02 s.
+        /// The force acts on a mass of 1 over one physics step of 0.02 s.
         /// </summary>
         public void AddForce(Vector2 force)
         {
-            velocity += force / mass * 0.02f;
+            velocity += force * 0.02f;
         }
     }
 
