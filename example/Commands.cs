@@ -44,11 +44,12 @@ public static class Commands
             case "hit":
                 Host.StartPass();
                 var bullet = Object.FindObjectOfType<BulletDestroyControls>();
-                if (bullet == null || FirstBall() == null)
+                BallHealth target = FirstBall();
+                if (bullet == null || target == null)
                 {
                     return bullet == null ? "no bullet\n" : "no ball\n";
                 }
-                bullet.gameObject.SendMessage("OnTriggerEnter2D", FirstBall().GetComponent<Collider2D>());
+                bullet.gameObject.SendMessage("OnTriggerEnter2D", target.GetComponent<Collider2D>());
                 return string.Empty;
             case "touch" when words.Length == 2:
                 return Touch(argument);
@@ -106,12 +107,12 @@ public static class Commands
             "player" => GameObject.FindWithTag("Player").GetComponent<Collider2D>(),
             _ => null
         };
-        if (other == null || FirstBall() == null)
+        BallHealth ball = FirstBall();
+        if (other == null || ball == null)
         {
             return other == null ? "nothing called " + what + "\n" : "no ball\n";
         }
-        GameObject ball = FirstBall().gameObject;
-        ball.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other });
+        ball.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = other });
         other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { collider = ball.GetComponent<Collider2D>() });
         return string.Empty;
     }

@@ -55,8 +55,6 @@ namespace UnityEngine
             {
                 root.DestroyNow();
             }
-            MonoBehaviour.all.Clear();
-            invokes.Clear();
             destroying.Clear();
             Time.time = 0f;
         }

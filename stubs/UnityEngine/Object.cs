@@ -277,11 +277,8 @@ namespace UnityEngine
                     g.components.ForEach(c => c.destroyed = true);
                 }
             });
-            foreach (GameObject g in Tree())
-            {
-                MonoBehaviour.all.RemoveAll(b => b.gameObject == g);
-                Host.invokes.RemoveAll(i => i.target.gameObject == g);
-            }
+            MonoBehaviour.all.RemoveAll(b => b.destroyed);
+            Host.invokes.RemoveAll(i => i.target.destroyed);
         }
     }
 
