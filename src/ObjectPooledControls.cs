@@ -127,8 +127,8 @@ public class ObjectPooledControls : SingletonOneScene<ObjectPooledControls>
 
     /// <summary>
     /// Hands out the first inactive bullet. When all are in use and willGrow is set, it
-    /// instantiates one more bullet from the tier that matches pooledAmount. Bullets added this way
-    /// skip the firePowerPercent scaling.
+    /// instantiates one more bullet from the tier that matches pooledAmount, capped at the last tier,
+    /// with its damage scaled by firePowerPercent like the rest of the pool.
     /// </summary>
     public GameObject GetPooledObject ()
     {
@@ -146,9 +146,10 @@ public class ObjectPooledControls : SingletonOneScene<ObjectPooledControls>
             int _mainS = pooledAmount % maxPooled;
 
             // With pooledAmount 25, _mainG is 1 and _mainS is 5. Because 5 < 19, tier 0 is used.
-            int _mainF = _mainG == 0 ? 0 : _mainS < 19 ? _mainG - 1 :_mainG;
+            int _mainF = Mathf.Min(_mainG == 0 ? 0 : _mainS < 19 ? _mainG - 1 :_mainG, pooledObjects.Length - 1);
 
             GameObject _parjectileObject = Instantiate(pooledObjects[_mainF], transform);
+            _parjectileObject.GetComponent<BulletControls>().damage *= Singleton<HeroDataController>.PublicInstance.HeroDataCurrent.firePowerPercent / 100f;
             pooledObjectList.Add(_parjectileObject);
             _numberPooledShow ++;
             return _parjectileObject;

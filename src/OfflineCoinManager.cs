@@ -68,13 +68,13 @@ public class OfflineCoinManager : SingletonOneScene<OfflineCoinManager>
 
             int coinPerc = Singleton<HeroDataController>.PublicInstance.HeroDataCurrent.coinEaningOfflinePercent;
 
-            // Absences of 5 minutes or less pay nothing and hide the panel. From 24 hours on, the
-            // payout is capped at 1440 minutes.
+            // Absences of 5 minutes or less pay nothing and leave an unclaimed payout as it is. Longer
+            // ones add to it, and from 24 hours on an absence is capped at 1440 minutes.
             if (_timeSpan.TotalMinutes > 5)
             {
                 if (_timeSpan.TotalHours >= 24)
                 {
-                    coinTotalAdd = (int) (1440 * numberCoinInMinute * coinPerc / 100f);
+                    coinTotalAdd += (int) (1440 * numberCoinInMinute * coinPerc / 100f);
                 }
                 else
                 {
@@ -82,15 +82,14 @@ public class OfflineCoinManager : SingletonOneScene<OfflineCoinManager>
                     // 2h30m at 50 coins per minute and 100% pays 6000 + 1500 = 7500.
                     int _tmpM = (int)(_timeSpan.Minutes * numberCoinInMinute * coinPerc / 100f);
                     int _tmpH = (int)(_timeSpan.Hours * 60 * numberCoinInMinute * coinPerc / 100f);
-                    coinTotalAdd = _tmpM + _tmpH;
+                    coinTotalAdd += _tmpM + _tmpH;
                 }
                 GetCoinOfflinePanel.SetActive(true);
                 SetTextCoin();
             }
             else
             {
-                coinTotalAdd = 0;
-                GetCoinOfflinePanel.SetActive(false);
+                GetCoinOfflinePanel.SetActive(coinTotalAdd > 0);
             }
         }
     }

@@ -33,8 +33,8 @@ public class ProcessManager : SingletonOneScene<ProcessManager>
     // Update is called once per frame
     void Update()
     {
-        // Runs on the first frame of Transfer after the labels were set. It clears progress so the
-        // next level's spawn can add to maxBallToShoot starting from zero.
+        // Runs on every frame of Transfer, as the label block below sets _isCheckLevel back to false.
+        // It clears progress so the next level's spawn can add to maxBallToShoot starting from zero.
         if (!_isCheckLevel && SingletonOneScene<PopupManager>.Instance.PopupCurrentType == PopupManager.PopupType.Transfer)
         {
             ballShooted = 0;

@@ -126,10 +126,10 @@ public class SpawnBallControls : SingletonOneScene<SpawnBallControls>
     void RandomHealth()
     {
         // A size needs health of at least (size + 1) * 2. When maxHealth is too low, the size
-        // drops by 1 or 2 and is checked again.
+        // drops by 1 or 2, but not from S2 below S1, and is checked again.
         if ( ( ((int)ballSize + 1) * 2 ) > maxHealth )
         {
-            ballSize = (BallSize.BallSizeType)( (int)ballSize - UnityEngine.Random.Range(1, 3) );
+            ballSize = (BallSize.BallSizeType)( (int)ballSize - UnityEngine.Random.Range(1, Mathf.Min(3, (int)ballSize + 1)) );
             RandomHealth();
         }
         else

@@ -19,7 +19,8 @@ public class UpgradeManager : SingletonOneScene<UpgradeManager>
 
     public void SetActiveUpgrade(bool isActive)
     {
-        myAnimator.SetBool("hidden", !isActive);
+        _isActive = !isActive;
+        myAnimator.SetBool("hidden", _isActive);
     }
 
 }

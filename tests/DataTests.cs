@@ -30,11 +30,16 @@ public class DataTests
         Assert.Equal(new[] { 1.5f, 3f }, pool.Select(b => b.GetComponent<BulletControls>().damage).Distinct());
         Assert.Equal(15, pool.Count(b => b.name == "Bullet1(Clone)"));
 
-        heroData.SaveHeroData(heroData.GetHeroDataInstance(3, 100, 100, 100));
+        heroData.SaveHeroData(heroData.GetHeroDataInstance(3, 150, 100, 100));
         play.Run("tap PopupManager.ResetGame; frames 1; fire; fire; fire");
         Assert.Equal(3, pool.Count);
         play.Run("fire");
         Assert.Equal(4, pool.Count);
+        Assert.Equal(1.5f, pool[3].GetComponent<BulletControls>().damage);
+
+        heroData.SaveHeroData(heroData.GetHeroDataInstance(60, 100, 100, 100));
+        play.Run("tap PopupManager.ResetGame; frames 1" + string.Concat(Enumerable.Repeat("; fire", 21)));
+        Assert.Equal("Bullet2(Clone)", pool[20].name);
     }
 
     [Theory]

@@ -39,9 +39,11 @@ public class DeviceTests
         var play = new Play();
         play.Run("focus off");
         PlayerPrefs.SetString("OfflineTime", DateTime.Now.AddMinutes(-minutesAway).ToBinary().ToString());
-        string show = play.Run("focus on; show");
+        string show = play.Run("focus on; focus off; focus on; show");
         Assert.Equal(shown != null, show.Contains("OfflineCoin: " + shown + "\n"));
-        play.Run("tap OfflineCoinManager.AddCoinToTotal; tap OfflineCoinManager.AddCoinToTotal");
-        Assert.Equal(paid, SingletonOneScene<CoinManager>.Instance.CoinAmount);
+        play.Run("focus off");
+        PlayerPrefs.SetString("OfflineTime", DateTime.Now.AddMinutes(-10).ToBinary().ToString());
+        play.Run("focus on; tap OfflineCoinManager.AddCoinToTotal; tap OfflineCoinManager.AddCoinToTotal");
+        Assert.Equal(paid + 500, SingletonOneScene<CoinManager>.Instance.CoinAmount);
     }
 }

@@ -9,6 +9,7 @@ public class RoundTests
     {
         var play = new Play(2);
         play.Run("tap PopupManager.StartGame; frames 100");
+        Assert.True(SingletonOneScene<UpgradeManager>.Instance.IsHidden);
         BallHealth[] balls = play.Balls;
         Assert.Equal(2, balls.Length);
         Assert.All(balls, b => Assert.InRange(b.BallCurrentHeath, 1, 9));

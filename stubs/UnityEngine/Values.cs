@@ -113,6 +113,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) => Math.Abs(f);
+
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Debug
