@@ -39,9 +39,9 @@ public class BallDestroy : MonoBehaviour
 		{
 			// Destroy only takes effect at the end of the frame, so childCount does not shrink
 			// during the loop and every child is visited.
-			for (int i = 0; i < base.transform.childCount; i++)
+			for (int i = 0; i < transform.childCount; i++)
 			{
-				Object.Destroy(base.transform.GetChild(i).gameObject);
+				Object.Destroy(transform.GetChild(i).gameObject);
 			}
 		}
 	}
@@ -55,7 +55,7 @@ public class BallDestroy : MonoBehaviour
 		BallDestroyManager();
 		// Destroy is deferred, so a ball removed this frame still counts as a child until the next
 		// frame.
-		if (base.transform.childCount != 0 || !_isEndSpawn)
+		if (transform.childCount != 0 || !_isEndSpawn)
 		{
 			return;
 		}
@@ -94,22 +94,22 @@ public class BallDestroy : MonoBehaviour
 	/// </summary>
 	private void BallDestroyManager()
 	{
-		for (int i = 0; i < base.transform.childCount; i++)
+		for (int i = 0; i < transform.childCount; i++)
 		{
-			if (base.transform.GetChild(i).GetComponent<BallHealth>().BallCurrentHeath <= 0)
+			if (transform.GetChild(i).GetComponent<BallHealth>().BallCurrentHeath <= 0)
 			{
-				BallSize.BallSizeType ballSizeType = base.transform.GetChild(i).GetComponent<BallSize>().ballSize;
-				float ballMaxHeath = base.transform.GetChild(i).GetComponent<BallHealth>().ballMaxHeath;
+				BallSize.BallSizeType ballSizeType = transform.GetChild(i).GetComponent<BallSize>().ballSize;
+				float ballMaxHeath = transform.GetChild(i).GetComponent<BallHealth>().ballMaxHeath;
 				// Stored before BallDied so the split children inherit this ball's sprite.
-				spriteDisplay = base.transform.GetChild(i).GetComponent<BallHealth>().displayBall;
-				InstanceBounes(base.transform.GetChild(i).position);
-				BallDied(ballMaxHeath, ballSizeType, base.transform.GetChild(i).position, i);
+				spriteDisplay = transform.GetChild(i).GetComponent<BallHealth>().displayBall;
+				InstanceBounes(transform.GetChild(i).position);
+				BallDied(ballMaxHeath, ballSizeType, transform.GetChild(i).position, i);
 				SingletonOneScene<ProcessManager>.Instance.AddProcess();
 				if (PlayerPrefs.GetInt("Vibrate").Equals(1))
 				{
 					Handheld.Vibrate();
 				}
-				Object.Destroy(base.transform.GetChild(i).gameObject);
+				Object.Destroy(transform.GetChild(i).gameObject);
 				break;
 			}
 		}
@@ -150,7 +150,7 @@ public class BallDestroy : MonoBehaviour
 
 	private void InstanceBall(Vector3 position, BallSize.BallSizeType ballS, float ballH, bool ballFacing)
 	{
-		GameObject obj = Object.Instantiate(BallPrefabs, position, Quaternion.identity, base.transform);
+		GameObject obj = Object.Instantiate(BallPrefabs, position, Quaternion.identity, transform);
 		obj.GetComponent<BallSize>().ballSize = ballS;
 		// Health is truncated to an int.
 		obj.GetComponent<BallHealth>().ballMaxHeath = (int)ballH;

@@ -74,7 +74,7 @@ public class BallHealth : MonoBehaviour
 
 	protected float CheckDistanceToPlayer()
 	{
-		return Vector3.Distance(b: GameObject.FindWithTag("Player").transform.localPosition, a: base.transform.localPosition);
+		return Vector3.Distance(b: GameObject.FindWithTag("Player").transform.localPosition, a: transform.localPosition);
 	}
 
 	protected void CheckLevelHealth()

@@ -120,11 +120,11 @@ public class BallJumpScript : MonoBehaviour
 	{
 		if (_leftStart)
 		{
-			base.transform.Translate(Vector2.right * Time.deltaTime * 2f);
+			transform.Translate(Vector2.right * Time.deltaTime * 2f);
 		}
 		else
 		{
-			base.transform.Translate(Vector2.left * Time.deltaTime * 2f);
+			transform.Translate(Vector2.left * Time.deltaTime * 2f);
 		}
 	}
 
@@ -150,7 +150,7 @@ public class BallJumpScript : MonoBehaviour
 		if (other.collider == SingletonOneScene<BorderControls>.Instance.Dead_Border)
 		{
 			SingletonOneScene<ProcessManager>.Instance.AddProcess(ballSize.BallValue);
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 		}
 		AddForceWhenTouch();
 	}

@@ -28,15 +28,15 @@ public class BallSize : MonoBehaviour
 			ballValue = 1f;
 			break;
 		case BallSizeType.S2:
-			base.transform.localScale += new Vector3(_scaleAdd, _scaleAdd, _scaleAdd);
+			transform.localScale += new Vector3(_scaleAdd, _scaleAdd, _scaleAdd);
 			ballValue = 3f;
 			break;
 		case BallSizeType.S3:
-			base.transform.localScale += new Vector3(_scaleAdd * 2f, _scaleAdd * 2f, _scaleAdd * 2f);
+			transform.localScale += new Vector3(_scaleAdd * 2f, _scaleAdd * 2f, _scaleAdd * 2f);
 			ballValue = 7f;
 			break;
 		case BallSizeType.S4:
-			base.transform.localScale += new Vector3(_scaleAdd * 3f, _scaleAdd * 3f, _scaleAdd * 3f);
+			transform.localScale += new Vector3(_scaleAdd * 3f, _scaleAdd * 3f, _scaleAdd * 3f);
 			ballValue = 15f;
 			break;
 		}
