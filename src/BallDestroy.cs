@@ -117,10 +117,9 @@ public class BallDestroy : MonoBehaviour
 
 	private void BallDied(float ballHealth, BallSize.BallSizeType ballSize, Vector3 diedPosition, int index)
 	{
-		int num = 0;
 		// Health is halved and the first child gets the rounded-up half: 7 gives 4 and 3, 8 gives
 		// 4 and 4, and 1 gives 1 and 0.
-		num = ((!((float)((int)ballHealth % 2)).Equals(0f)) ? (((int)ballHealth / 2) + 1) : ((int)ballHealth / 2));
+		int firstHealth = (int)ballHealth % 2 != 0 ? (int)ballHealth / 2 + 1 : (int)ballHealth / 2;
 		SingletonOneScene<MOSoundManager>.Instance.PlayExplosion();
 		switch (ballSize)
 		{
@@ -130,32 +129,32 @@ public class BallDestroy : MonoBehaviour
 			break;
 		case BallSize.BallSizeType.S2:
 			// The first child starts one way and the second the other.
-			InstanceBall(diedPosition, BallSize.BallSizeType.S1, num, true);
-			InstanceBall(diedPosition, BallSize.BallSizeType.S1, ballHealth - (float)num, false);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S1, firstHealth, true);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S1, ballHealth - firstHealth, false);
 			PlayEff(DeathEffs[2], diedPosition);
 			break;
 		case BallSize.BallSizeType.S3:
-			InstanceBall(diedPosition, BallSize.BallSizeType.S2, num, true);
-			InstanceBall(diedPosition, BallSize.BallSizeType.S2, ballHealth - (float)num, false);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S2, firstHealth, true);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S2, ballHealth - firstHealth, false);
 			PlayEff(DeathEffs[1], diedPosition);
 			break;
 		case BallSize.BallSizeType.S4:
-			InstanceBall(diedPosition, BallSize.BallSizeType.S3, num, true);
-			InstanceBall(diedPosition, BallSize.BallSizeType.S3, ballHealth - (float)num, false);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S3, firstHealth, true);
+			InstanceBall(diedPosition, BallSize.BallSizeType.S3, ballHealth - firstHealth, false);
 			PlayEff(DeathEffs[0], diedPosition);
 			break;
 		}
 		Singleton<LevelIndex>.PublicInstance.totalDestroyedBall++;
 	}
 
-	private void InstanceBall(Vector3 position, BallSize.BallSizeType ballS, float ballH, bool ballFacing)
+	private void InstanceBall(Vector3 position, BallSize.BallSizeType ballSize, float ballHealth, bool ballFacing)
 	{
-		GameObject obj = Object.Instantiate(BallPrefabs, position, Quaternion.identity, transform);
-		obj.GetComponent<BallSize>().ballSize = ballS;
+		GameObject ball = Object.Instantiate(BallPrefabs, position, Quaternion.identity, transform);
+		ball.GetComponent<BallSize>().ballSize = ballSize;
 		// Health is truncated to an int.
-		obj.GetComponent<BallHealth>().ballMaxHeath = (int)ballH;
-		obj.GetComponent<BallJumpScript>()._leftStart = ballFacing;
-		obj.GetComponent<BallHealth>().displayBall = spriteDisplay;
+		ball.GetComponent<BallHealth>().ballMaxHeath = (int)ballHealth;
+		ball.GetComponent<BallJumpScript>()._leftStart = ballFacing;
+		ball.GetComponent<BallHealth>().displayBall = spriteDisplay;
 	}
 
 	private void PlayEff(GameObject gameEff, Vector3 postionEff)
@@ -167,28 +166,28 @@ public class BallDestroy : MonoBehaviour
 	{
 		// The integer Random.Range excludes its upper bound, so 0, 1 or 2 coins drop, and 0 drops
 		// none.
-		int num = Random.Range(0, 3);
-		if (num <= 0)
+		int coinCount = Random.Range(0, 3);
+		if (coinCount <= 0)
 		{
 			return;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < coinCount; i++)
 		{
 			float value = Random.value;
 			// Odds per coin: index 4 is 10%, indices 3, 2 and 1 are 15% each, and index 0 is 45%.
-			if ((double)value > 0.9)
+			if (value > 0.9)
 			{
 				Object.Instantiate(CoinBounes[4], new Vector3(pos.x, pos.y, 0f), Quaternion.identity, CoinContain);
 			}
-			else if ((double)value > 0.75)
+			else if (value > 0.75)
 			{
 				Object.Instantiate(CoinBounes[3], new Vector3(pos.x, pos.y, 0f), Quaternion.identity, CoinContain);
 			}
-			else if ((double)value > 0.6)
+			else if (value > 0.6)
 			{
 				Object.Instantiate(CoinBounes[2], new Vector3(pos.x, pos.y, 0f), Quaternion.identity, CoinContain);
 			}
-			else if ((double)value > 0.45)
+			else if (value > 0.45)
 			{
 				Object.Instantiate(CoinBounes[1], new Vector3(pos.x, pos.y, 0f), Quaternion.identity, CoinContain);
 			}

@@ -74,15 +74,13 @@ public class BallHealth : MonoBehaviour
 
 	protected float CheckDistanceToPlayer()
 	{
-		return Vector3.Distance(b: GameObject.FindWithTag("Player").transform.localPosition, a: transform.localPosition);
+		return Vector3.Distance(transform.localPosition, GameObject.FindWithTag("Player").transform.localPosition);
 	}
 
 	protected void CheckLevelHealth()
 	{
 		// Color band is health divided by healthForLevelColor: with 20 per band, health 45 is band
 		// 2.
-		int num = ballCurrentHeath / healthForLevelColor;
-		Color32 color = SingletonOneScene<BallSetting>.Instance.ColorForHealth(num);
-		myImage.color = color;
+		myImage.color = SingletonOneScene<BallSetting>.Instance.ColorForHealth(ballCurrentHeath / healthForLevelColor);
 	}
 }

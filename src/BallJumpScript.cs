@@ -59,7 +59,7 @@ public class BallJumpScript : MonoBehaviour
 		}
 		else
 		{
-			_currentForce = 0f - ballForce;
+			_currentForce = -ballForce;
 		}
 	}
 
@@ -110,10 +110,10 @@ public class BallJumpScript : MonoBehaviour
 
 	private float CheckVelocityX(float value)
 	{
-		float num = Mathf.Abs(value);
-		float num2 = value / num;
-		num += 0.2f;
-		return num * num2;
+		float speed = Mathf.Abs(value);
+		float sign = value / speed;
+		speed += 0.2f;
+		return speed * sign;
 	}
 
 	private void MovingWithNoGravitation()
@@ -163,20 +163,20 @@ public class BallJumpScript : MonoBehaviour
 		}
 		// The integer range gives 2 or 3, so a wall push is a half or a third of ballForce: 200
 		// gives 100 or about 66.7.
-		int num = Random.Range(2, 4);
+		int divisor = Random.Range(2, 4);
 		float y = myRB.velocity.y;
-		float num2 = myRB.velocity.x;
+		float x = myRB.velocity.x;
 		switch (touchType)
 		{
 		case TouchType.Left:
 			myRB.velocity = new Vector2(0f, y);
-			myRB.AddForce(new Vector2(ballForce / (float)num, 0f));
+			myRB.AddForce(new Vector2(ballForce / divisor, 0f));
 			_currentForce = ballForce;
 			break;
 		case TouchType.Right:
 			myRB.velocity = new Vector2(0f, y);
-			myRB.AddForce(new Vector2((0f - ballForce) / (float)num, 0f));
-			_currentForce = 0f - ballForce;
+			myRB.AddForce(new Vector2(-ballForce / divisor, 0f));
+			_currentForce = -ballForce;
 			break;
 		case TouchType.Bottom:
 			// The first floor hit zeroes velocity and launches in the current direction. Later
@@ -184,20 +184,19 @@ public class BallJumpScript : MonoBehaviour
 			if (!_firstTouch)
 			{
 				myRB.velocity = Vector2.zero;
-				myRB.AddForce(new Vector2(_currentForce / (float)num, _ballForceY));
+				myRB.AddForce(new Vector2(_currentForce / divisor, _ballForceY));
 				_firstTouch = true;
 			}
 			else
 			{
 				// Horizontal speed below 0.2 is replaced by ±0.2 at random, so the ball never
 				// bounces straight up in place.
-				if (Mathf.Abs(num2) < 0.2f)
+				if (Mathf.Abs(x) < 0.2f)
 				{
-					int num3 = Random.Range(0, 2);
-					num2 = 0.2f * ((float)((num3 != 0) ? (-1) : 1));
+					x = 0.2f * (Random.Range(0, 2) != 0 ? -1 : 1);
 				}
-				myRB.velocity = new Vector2(num2, 0f);
-				myRB.AddForce(new Vector2(num2, _ballForceY));
+				myRB.velocity = new Vector2(x, 0f);
+				myRB.AddForce(new Vector2(x, _ballForceY));
 			}
 			break;
 		}
