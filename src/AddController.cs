@@ -42,7 +42,7 @@ public class AddController : SingletonOneScene<AddController>
 			if (Advertisement.IsReady("rewardedVideo"))
 			{
 				ShowOptions showOptions = new ShowOptions();
-				showOptions.resultCallback = HandleX3ShowResult;
+				showOptions.resultCallback = HandleShowResult;
 				Advertisement.Show("rewardedVideo", showOptions);
 				// The result callback reads this field to pick the reward. Only one pending
 				// request is tracked, so a later request overwrites it.
@@ -56,7 +56,7 @@ public class AddController : SingletonOneScene<AddController>
 		}
 	}
 
-	private void HandleX3ShowResult(ShowResult result)
+	private void HandleShowResult(ShowResult result)
 	{
 		switch (result)
 		{

@@ -61,21 +61,21 @@ public class ObjectPooledControls : SingletonOneScene<ObjectPooledControls>
 
     /// <summary>
     /// Chooses how many bullets come from each prefab tier. For example, pooledAmount 25 gives
-    /// _main 1, so tier 1 gets 5 bullets and tier 0 gets 15, which is 20 in total. Entries set
+    /// _tier 1, so tier 1 gets 5 bullets and tier 0 gets 15, which is 20 in total. Entries set
     /// earlier are never reset here.
     /// </summary>
     void SettingNumberPooled()
     {
-        int _main = pooledAmount / maxPooled;
+        int _tier = pooledAmount / maxPooled;
 
-        if(_main == 0)
+        if(_tier == 0)
         {
-            numberPooleds[_main] = pooledAmount;
+            numberPooleds[_tier] = pooledAmount;
         }
-        else if ( _main < pooledObjects.Length )
+        else if ( _tier < pooledObjects.Length )
         {
-            numberPooleds[_main] = pooledAmount - maxPooled * _main;
-            numberPooleds[_main - 1] = maxPooled - numberPooleds[_main];
+            numberPooleds[_tier] = pooledAmount - maxPooled * _tier;
+            numberPooleds[_tier - 1] = maxPooled - numberPooleds[_tier];
         }
         else
         {   
@@ -142,17 +142,17 @@ public class ObjectPooledControls : SingletonOneScene<ObjectPooledControls>
 
         if (willGrow)
         {
-            int _mainG = pooledAmount / maxPooled;
-            int _mainS = pooledAmount % maxPooled;
+            int _tier = pooledAmount / maxPooled;
+            int _rest = pooledAmount % maxPooled;
 
-            // With pooledAmount 25, _mainG is 1 and _mainS is 5. Because 5 < 19, tier 0 is used.
-            int _mainF = Mathf.Min(_mainG == 0 ? 0 : _mainS < 19 ? _mainG - 1 :_mainG, pooledObjects.Length - 1);
+            // With pooledAmount 25, _tier is 1 and _rest is 5. Because 5 < 19, tier 0 is used.
+            int _growTier = Mathf.Min(_tier == 0 ? 0 : _rest < 19 ? _tier - 1 :_tier, pooledObjects.Length - 1);
 
-            GameObject _parjectileObject = Instantiate(pooledObjects[_mainF], transform);
-            _parjectileObject.GetComponent<BulletControls>().damage *= Singleton<HeroDataController>.PublicInstance.HeroDataCurrent.firePowerPercent / 100f;
-            pooledObjectList.Add(_parjectileObject);
+            GameObject _projectileObject = Instantiate(pooledObjects[_growTier], transform);
+            _projectileObject.GetComponent<BulletControls>().damage *= Singleton<HeroDataController>.PublicInstance.HeroDataCurrent.firePowerPercent / 100f;
+            pooledObjectList.Add(_projectileObject);
             _numberPooledShow ++;
-            return _parjectileObject;
+            return _projectileObject;
         }
         return null;
     }

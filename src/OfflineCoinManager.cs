@@ -58,11 +58,11 @@ public class OfflineCoinManager : SingletonOneScene<OfflineCoinManager>
         {
             onlTime = DateTime.Now;
 
-            System.Int64 _long = Convert.ToInt64(PlayerPrefs.GetString("OfflineTime"));
+            System.Int64 _offTimeBinary = Convert.ToInt64(PlayerPrefs.GetString("OfflineTime"));
             // The saved time is cleared right after it is read, so each stretch of time away is
             // paid only once.
             PlayerPrefs.SetString("OfflineTime", string.Empty);
-            DateTime _dateTimeOffTime = DateTime.FromBinary(_long);
+            DateTime _dateTimeOffTime = DateTime.FromBinary(_offTimeBinary);
 
             TimeSpan _timeSpan = onlTime.Subtract(_dateTimeOffTime);
 
@@ -80,9 +80,9 @@ public class OfflineCoinManager : SingletonOneScene<OfflineCoinManager>
                 {
                     // Whole hours and minutes are counted and seconds are dropped. For example,
                     // 2h30m at 50 coins per minute and 100% pays 6000 + 1500 = 7500.
-                    int _tmpM = (int)(_timeSpan.Minutes * numberCoinInMinute * coinPerc / 100f);
-                    int _tmpH = (int)(_timeSpan.Hours * 60 * numberCoinInMinute * coinPerc / 100f);
-                    coinTotalAdd += _tmpM + _tmpH;
+                    int _minuteCoins = (int)(_timeSpan.Minutes * numberCoinInMinute * coinPerc / 100f);
+                    int _hourCoins = (int)(_timeSpan.Hours * 60 * numberCoinInMinute * coinPerc / 100f);
+                    coinTotalAdd += _minuteCoins + _hourCoins;
                 }
                 GetCoinOfflinePanel.SetActive(true);
                 SetTextCoin();

@@ -185,8 +185,8 @@ public class SpawnBallControls : SingletonOneScene<SpawnBallControls>
         }
         else if(levelNum < 300)
         {
-            int _temp = (levelNum / 10) * 10;
-            jsonStringResult = Resources.Load("Levels/" + _temp, typeof(TextAsset)) as TextAsset;
+            int _fileLevel = (levelNum / 10) * 10;
+            jsonStringResult = Resources.Load("Levels/" + _fileLevel, typeof(TextAsset)) as TextAsset;
         }
         else
         {
@@ -212,8 +212,8 @@ public class SpawnBallControls : SingletonOneScene<SpawnBallControls>
 
     void RandomSpriteDisplay()
     {
-        int rad = UnityEngine.Random.Range(0, SingletonOneScene<BallSetting>.Instance.BallSprites.Length);
-        sprite = SingletonOneScene<BallSetting>.Instance.BallSprites[rad];
+        int randomIndex = UnityEngine.Random.Range(0, SingletonOneScene<BallSetting>.Instance.BallSprites.Length);
+        sprite = SingletonOneScene<BallSetting>.Instance.BallSprites[randomIndex];
     }
 
     /// <summary>
