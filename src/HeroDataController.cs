@@ -38,23 +38,19 @@ public class HeroDataController : Singleton<HeroDataController>
 
     public HeroData GetHeroDataInstance(int fireSpeed, int firePowerPercent, int coinPercent, int coinEaningOfflinePercent)
     {
-        HeroData _d = new HeroData
+        return new HeroData
         {
             fireSpeed = fireSpeed,
             firePowerPercent = firePowerPercent,
             coinPercent = coinPercent,
             coinEaningOfflinePercent = coinEaningOfflinePercent
         };
-        return _d;
     }
 
     public HeroData LoadHeroData()
     {
-        HeroData _heroData = new HeroData();
         string _jsonData = LoadGameRawData();
-        _heroData = JsonUtility.FromJson<HeroData>(_jsonData);
-
-        return _heroData;
+        return JsonUtility.FromJson<HeroData>(_jsonData);
     }
 
     public void SaveHeroData(HeroData heroData)
@@ -68,14 +64,14 @@ public class HeroDataController : Singleton<HeroDataController>
     /// </summary>
     private string InitDefaultHeroData()
     {
-        HeroData _d = new HeroData
+        HeroData _heroData = new HeroData
         {
             fireSpeed = initFireSpeed,
             firePowerPercent = initFirePowerPercent,
             coinPercent = initCoinPercent,
             coinEaningOfflinePercent = initCoinEaningOfflinePercent
         };
-        string _jsonString = JsonUtility.ToJson(_d);
+        string _jsonString = JsonUtility.ToJson(_heroData);
         SaveGameRawData(_jsonString);
 
         return _jsonString;
