@@ -3,11 +3,11 @@ using UnityEngine;
 public class UpgradeManager : SingletonOneScene<UpgradeManager>
 {
     protected Animator myAnimator;
-    protected bool _isActive;
+    protected bool _isHidden;
 
     public bool IsHidden {
         get {
-            return _isActive;
+            return _isHidden;
         }
     }
 
@@ -19,8 +19,8 @@ public class UpgradeManager : SingletonOneScene<UpgradeManager>
 
     public void SetActiveUpgrade(bool isActive)
     {
-        _isActive = !isActive;
-        myAnimator.SetBool("hidden", _isActive);
+        _isHidden = !isActive;
+        myAnimator.SetBool("hidden", _isHidden);
     }
 
 }
